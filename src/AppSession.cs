@@ -59,11 +59,13 @@ namespace Obsalin
             TargetLimit = 10;
             IsDebug = false;
             IsLoadImage = false;
+            // Page and scroll count both start at 1, not 0.
             Page = 1;
             ScrollKe = 1;
             IsProcessing = false;
             IsStopScroll = false;
             Cfg = cfg;
+            // Every list starts empty rather than null, so callers can add to it at once.
             Targets = new List<LeadTarget>();
             Results = new List<Lead>();
             Logs = new List<Log>();
@@ -72,9 +74,14 @@ namespace Obsalin
             JmlInsert = 0;
             JmlUpdate = 0;
             JmlIgnored = 0;
+            // Kept in UTC, so compare it with DateTime.UtcNow rather than local time.
             LastUpdate = DateTime.UtcNow;
         }
 
+        /// <summary>
+        /// Keeps the passed lists themselves, not copies, so later changes by the caller show up
+        /// here; null is not checked and would replace the empty lists.
+        /// </summary>
         public void SetData(List<Lead> results, List<Log> logs)
         {
             Results = results;

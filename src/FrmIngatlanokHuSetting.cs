@@ -140,7 +140,7 @@ namespace Obsalin
                     var format = StringHelper.GetBetween(PhoneFormat.Text, "♬", "\uF82F");
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text).Equals(false))
                     {
-                        var lst = FilterPhoneInitial.Text.Split("쵄", StringSplitOptions.None);
+                        var lst = FilterPhoneInitial.Text.Split(new[] { "쵄" }, StringSplitOptions.None);
                         List<string> filters = new List<string>();
                         foreach (var s in lst)
                         {

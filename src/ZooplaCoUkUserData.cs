@@ -229,4 +229,12 @@ namespace Obsalin
             }
         }
     }
+
+    public class ZooplaCoUkUserImages
+    {
+    }
+
+    public class ZooplaCoUkShowroomAddress
+    {
+    }
 }
