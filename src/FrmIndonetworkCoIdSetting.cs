@@ -168,11 +168,13 @@ namespace Obsalin
 				Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
 				Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
 				Session.Cfg.FilterUrls = FilterUrls.Text;
-				Session.LastUpdate = DateTime.Now;
+				Session.LastUpdate = DateTime.UtcNow;
 			}
 			catch (Exception ex)
 			{
 				App.Debug(string.Format("{0}: {1}", num, ex.Message), "IndonetworkCoIdSetting");
+				MessageBox.Show(ex.Message, Text);
+				DialogResult = DialogResult.None;
 			}
 		}
 
@@ -247,7 +249,7 @@ namespace Obsalin
 						string[] array2 = array;
 						foreach (string text2 in array2)
 						{
-							list.Add(between + text2 + ",");
+							list.Add(between + text2);
 						}
 						text = string.Join(",", list);
 					}

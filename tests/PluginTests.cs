@@ -125,7 +125,7 @@ public class PluginTests
             Get<TextBox>(dialog, "Password").Text = "secret";
             Get<ComboBox>(dialog, "PhoneFormat").SelectedIndex = 0;
             Get<TextBox>(dialog, "FilterPhoneInitial").Text = "+06,07";
-            Assert.StartsWith("36 06,,36 07,", Get<Label>(dialog, "FilterPhoneInitialInfo").Text);
+            Assert.StartsWith("36 06,36 07,\t", Get<Label>(dialog, "FilterPhoneInitialInfo").Text);
             Get<CheckBox>(dialog, "IsSaveOnlyHasPhone").Checked = true;
             Get<TextBox>(dialog, "IntervalListMin").Text = "";
             Get<TextBox>(dialog, "IntervalDetailMax").Text = "9";
