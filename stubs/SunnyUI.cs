@@ -24,7 +24,8 @@ namespace Sunny.UI
 
         public UIEditForm()
         {
-            // A button's DialogResult closes a modal dialog once the button's Click handlers have run.
+            // A button's DialogResult closes a modal dialog: on .NET after the button's Click handlers have run,
+            // under Mono before them, so there a handler that sets DialogResult.None closes it as Cancel.
             foot.Controls.AddRange(new Control[] { new Button { Text = "Cancel", DialogResult = DialogResult.Cancel }, btnOK });
             Controls.Add(foot);
         }
