@@ -60,7 +60,7 @@ namespace Obsalin
             PhoneFormat.Items.AddRange(new object[] { "+36 ## ### ####", "+44 #### ######", "+62 ### #### ####" });
             Controls.Add(Tab1);
             ClientSize = new Size(560, 520);
-            Load += FrmZooplaCoUkSetting_Load;
+            Load += FrmIngatlanokHuSetting_Load;
             BtnReset.Click += BtnReset_Click;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
