@@ -1,4 +1,3 @@
-using Obsalin;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -70,8 +69,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -90,7 +88,7 @@ namespace Obsalin
             Password.Text = "";
             FilterPhoneInitial.Text = cfg.FilterPhoneInitial;
             PhoneFormat.SelectedIndex = PhoneFormat.FindStringExact(cfg.PhoneFormat);
-            if (string.IsNullOrEmpty(cfg.Password).Equals(false))
+            if (!string.IsNullOrEmpty(cfg.Password))
             {
                 Password.Text = cfg.Password.DecryptRSA("6Y7C1B0W7C6C0H9Y9W3A0HE");
             }
@@ -130,30 +128,30 @@ namespace Obsalin
         }
         public void SetFilterPhoneInitial()
         {
-            string phoneFormat = "";
+            string hint = "";
             try
             {
                 FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("ꈀ", "");
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-                if (!string.IsNullOrEmpty(PhoneFormat.Text) && string.IsNullOrEmpty(FilterPhoneInitial.Text).Equals(false))
+                if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    var format = StringHelper.GetBetween(PhoneFormat.Text, "♬", "\uF82F");
-                    if (string.IsNullOrEmpty(FilterPhoneInitial.Text).Equals(false))
+                    var prefix = StringHelper.GetBetween(PhoneFormat.Text, "♬", "\uF82F");
+                    if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
-                        var lst = FilterPhoneInitial.Text.Split(new[] { "쵄" }, StringSplitOptions.None);
+                        var initials = FilterPhoneInitial.Text.Split(new[] { "쵄" }, StringSplitOptions.None);
                         List<string> filters = new List<string>();
-                        foreach (var s in lst)
+                        foreach (var initial in initials)
                         {
-                            filters.Add(format + s + "뗘뗘");
+                            filters.Add(prefix + initial + "뗘뗘");
                         }
-                        phoneFormat = string.Join("틪틦", filters);
+                        hint = string.Join("틪틦", filters);
                     }
                 }
             } catch(Exception e)
             {
                 App.Debug("DDD" + e.Message, "ﻢﻕﻕﻈﻕ");
             }
-            FilterPhoneInitialInfo.Text = phoneFormat + "\uDF7A\uDF74" + CT.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = hint + "\uDF7A\uDF74" + CT.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
