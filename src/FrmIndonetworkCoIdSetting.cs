@@ -10,9 +10,9 @@ namespace Obsalin
 	{
 		private AppSession Session;
 
-		private bool SdhInit;
+		private bool SdhInit = false;
 
-		private IContainer components;
+		private IContainer components = null;
 
 		private UITabControl Tab1;
 
@@ -84,8 +84,6 @@ namespace Obsalin
 
 		public FrmIndonetworkCoIdSetting(AppSession session)
 		{
-			SdhInit = false;
-			components = null;
 			InitializeComponent();
 			Session = session;
 			TabOptions.BackColor = BackColor;
@@ -112,8 +110,7 @@ namespace Obsalin
 
 		private void BtnReset_Click(object sender, EventArgs e)
 		{
-			AppSettings appSettings = new AppSettings();
-			SetCfg(appSettings);
+			SetCfg(new AppSettings());
 		}
 
 		private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -123,12 +120,12 @@ namespace Obsalin
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int step = 0;
 			try
 			{
 				Session.Cfg.PhoneFormat = PhoneFormat.Text;
 				Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-				num = 2;
+				step = 2;
 				if (IntervalListMin.Text == "")
 				{
 					IntervalListMin.Text = "20";
@@ -157,7 +154,7 @@ namespace Obsalin
 				{
 					FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 				}
-				num = 3;
+				step = 3;
 				Session.Cfg.Username = Username.Text;
 				Session.Cfg.Password = Password.Text.EncryptRSA("");
 				Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -172,7 +169,7 @@ namespace Obsalin
 			}
 			catch (Exception ex)
 			{
-				App.Debug(string.Format("{0}: {1}", num, ex.Message), "IndonetworkCoIdSetting");
+				App.Debug(string.Format("{0}: {1}", step, ex.Message), "IndonetworkCoIdSetting");
 				MessageBox.Show(ex.Message, Text);
 				DialogResult = DialogResult.None;
 			}
@@ -230,37 +227,31 @@ namespace Obsalin
 
 		public void SetFilterPhoneInitial()
 		{
-			string text = "";
-			int num = -1;
+			string hint = "";
 			try
 			{
 				FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("+", "");
 				Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
 				if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
 				{
-					string between = StringHelper.GetBetween(PhoneFormat.Text, "+", "#");
+					string prefix = StringHelper.GetBetween(PhoneFormat.Text, "+", "#");
 					if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
 					{
-						string[] array = FilterPhoneInitial.Text.Split(new char[1]
+						string[] initials = FilterPhoneInitial.Text.Split(new[] { ',' }, StringSplitOptions.None);
+						List<string> filters = new List<string>();
+						foreach (string initial in initials)
 						{
-							','
-						}, StringSplitOptions.None);
-						List<string> list = new List<string>();
-						string[] array2 = array;
-						foreach (string text2 in array2)
-						{
-							list.Add(between + text2);
+							filters.Add(prefix + initial);
 						}
-						text = string.Join(",", list);
+						hint = string.Join(",", filters);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				string message = "Error:" + ex.Message;
-				App.Debug(message, "IndonetworkCoIdSetting");
+				App.Debug("Error:" + ex.Message, "IndonetworkCoIdSetting");
 			}
-			FilterPhoneInitialInfo.Text = text + ",\t" + BaseConfig<CT>.Current.PhoneInitial;
+			FilterPhoneInitialInfo.Text = hint + ",\t" + CT.Current.PhoneInitial;
 		}
 
 		protected override void Dispose(bool disposing)
