@@ -13,7 +13,7 @@ namespace Obsalin
 
             Account = account;
             // The display form takes the worker form, so the worker form is created first.
-            FrmPlugin = new FrmIngatlanokHu(account, (dynamic)frmMenu);
+            FrmPlugin = new FrmIngatlanokHu(account, frmMenu);
             FrmTemplate = new FrmTemplate(account, (dynamic)frmMenu, FrmPlugin);
 
         }
